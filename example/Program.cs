@@ -1,6 +1,6 @@
 using System;
 using System.Globalization;
-using System.Reflection;
+using Spine.Unity;
 using UnityEngine;
 
 /// <summary>
@@ -120,7 +120,7 @@ public static class Program
 				s += " text=\"" + text.text + "\"";
 			tk2dSprite sprite = go.GetComponent<tk2dSprite>();
 			if (sprite != null)
-				s += " sprite=" + sprite.spriteId;
+				s += " sprite=" + sprite.spriteName;
 			SkeletonAnimation anim = go.GetComponent<SkeletonAnimation>();
 			if (anim != null && anim.state != null)
 				s += " anim=" + anim.state;

@@ -68,6 +68,8 @@ public class AdMobControllers : MonoBehaviour
     {
        
         InitAndroidIAP();
+        GooglePlayConnection.ActionPlayerConnected += OnPlayerConnected;
+        GooglePlayConnection.ActionPlayerDisconnected += OnPlayerDisconnected;
 
     }
     // Use this for initialization

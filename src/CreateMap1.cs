@@ -50,12 +50,13 @@ public class CreateMap1 : MonoBehaviour
 		}
 		AbstractEnemy enemyMay = go.GetComponent<AbstractEnemy> ();
 		go.transform.parent = MainGamePlay.Instance.parentGamePlay;
+		MainGamePlay.Instance.listEnemyInMap.Add (go.transform);
 		// Spawn x is the right edge of the camera view; y is a random whole number between the
 		// bottom move limit and the camera top.
 		enemyMay.startCreateEnemy (MainGamePlay.Instance.controlPlayer.transform, 
 		                           CameraShake.Instance.camTransform.position.x + ConfigGameplayer.wCamera - addXc,
 		                           Random.Range((int)ConfigGameplayer.endMoveBot, (int)ConfigGameplayer.yMaxCamera));
-		enemyMay.targetFollow = MainGamePlay.Instance.controlPlayer.transform;
+		enemyMay.setTargetAttack (MainGamePlay.Instance.controlPlayer.transform);
 		countEnemy ++;
 		// The 501st spawn is the last one, since the check runs after the increment.
 		if (countEnemy > 500) {
