@@ -124,6 +124,9 @@ public static class Program
 			SkeletonAnimation anim = go.GetComponent<SkeletonAnimation>();
 			if (anim != null && anim.state != null)
 				s += " anim=" + anim.state;
+			AudioSource audio = go.GetComponent<AudioSource>();
+			if (audio != null && audio.isPlaying && !audio.mute)
+				s += " playing=\"" + audio.clip.name + "\"";
 			MotaVatThe body = go.GetComponent<MotaVatThe>();
 			if (body != null && body.maxHp > 0)
 				s += " hp=" + body.hp + "/" + body.maxHp;

@@ -12,6 +12,10 @@ public class ControlGunShop : MonoBehaviour {
 	public tk2dTextMesh nameSung;
 	public tk2dTextMesh stateSung;
 
+	void Start () {
+		changeGun (listItemGun [ConfigGame.getCurrentGunIdSelect ().id - 1], true, false);
+	}
+
 	/// <summary>
 	/// Shows item as the chosen gun, unlocked or locked; isSound plays the click.
 	/// </summary>

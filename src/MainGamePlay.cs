@@ -108,7 +108,6 @@ public class MainGamePlay : MonoBehaviour {
 	}
 
 	public void showCoinKillEnemy (int coin, Transform at) {
-		coinOldTrcRefres = ConfigGame.getCoin();
 		ConfigGame.tangCoin(coin);
 		GameObject go;
 		if (listCoinT.Count > 0) {

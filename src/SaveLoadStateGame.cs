@@ -23,8 +23,6 @@ public class SaveLoadStateGame
 				instance.dataStateGame = JsonSerializer.Deserialize<DataStateGame> (PlayerPrefs.GetString (KEY), options);
 			else
 				instance.dataStateGame = new DataStateGame ();
-			// Opening the game on a new day brings the day's counts and free spins back.
-			instance.dataStateGame.checkIn ();
 		}
 		return instance;
 	}

@@ -71,7 +71,24 @@ public class PlayerTests
 	}
 
 	[Fact]
-	public void WithoutAmmoOrCoinsTheShotFailsWithTheNotice()
+	public void TheRocketOfTheStrongGunBlastsTheEnemyItHits()
+	{
+		MainGamePlay main = Play(s => { s.currentGunIdOptionSecond = 13; s.bulletContain[12] = 5; });
+		AbstractEnemy enemy = Enemy(main, 700, 250);
+		enemy.enabled = false;
+		enemy.motaChinhMinh.hp = 100;
+		Send("BtnGun2", "clickBtnGun");
+		Button("Fire1", true);
+		EngineHost.Step(1f / 60);
+		Button("Fire1", false);
+		Assert.Equal("attackmanh", main.controlPlayer.skeletonAnimation.state.ToString());
+		EngineHost.Run(1f);
+		Assert.Equal(70, enemy.motaChinhMinh.hp);
+		Assert.DoesNotContain(EngineHost.Objects, o => o.name == "BulletRocket(Clone)");
+	}
+
+	[Fact]
+	public void TheLastRoundWithoutCoinsForAPackGivesTheNotice()
 	{
 		MainGamePlay main = Play(s => { s.currentGunIdOptionSecond = 2; s.bulletContain[1] = 1; });
 		Send("BtnGun2", "clickBtnGun");

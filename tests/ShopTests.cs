@@ -13,6 +13,7 @@ public class ShopTests
 		EngineHost.LoadScene(() => Scenes.BuildShopScreen());
 		EngineHost.Run(0.1f);
 		GameObject.Find("ShopScreen").SendMessage("showCashShop");
+		EngineHost.Run(0.1f);
 	}
 
 	class Buyer : InAppPInterface

@@ -3,6 +3,7 @@ using System.Collections;
 using System.Collections.Generic;
 using System.IO;
 using System.Reflection;
+using System.Runtime.CompilerServices;
 using UnityEngine;
 using Xunit;
 
@@ -16,9 +17,9 @@ public static class TestSetup
 {
 	public static readonly string RepoRoot = FindRoot();
 
-	static string FindRoot()
+	static string FindRoot([CallerFilePath] string source = "")
 	{
-		foreach (string start in new[] { AppContext.BaseDirectory, Environment.CurrentDirectory })
+		foreach (string start in new[] { AppContext.BaseDirectory, source })
 			for (string dir = start; dir != null; dir = Path.GetDirectoryName(dir))
 				if (File.Exists(Path.Combine(dir, "Game.slnx")))
 					return dir;
