@@ -18,10 +18,11 @@ public class PlayerTests
 		save?.Invoke(SaveLoadStateGame.Instance().dataStateGame);
 		EngineHost.LoadScene(() => Scenes.BuildGamePlay(type));
 		MainGamePlay main = MainGamePlay.Instance;
+		EngineHost.Step(1f / 60);
+		// No enemies but the test's own, and the helper only where the test wants it.
 		main.createMap.CancelInvoke("createEnemy");
 		if (!ai)
-			UnityEngine.Object.Destroy(GameObject.Find("AiHelper"));
-		EngineHost.Step(1f / 60);
+			GameObject.Find("AiHelper").SetActive(false);
 		return main;
 	}
 

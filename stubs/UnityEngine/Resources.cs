@@ -116,7 +116,7 @@ public static class Application {
 	static string streaming;
 	public static string dataPath { get; set; } = Path.Combine(Environment.CurrentDirectory, "Assets");
 	public static string persistentDataPath { get; set; } =
-		Path.Combine(Environment.GetFolderPath(Environment.SpecialFolder.LocalApplicationData), "ZombieShooter");
+		Path.Combine(Environment.GetFolderPath(Environment.SpecialFolder.LocalApplicationData, Environment.SpecialFolderOption.Create), "ZombieShooter");
 	public static string streamingAssetsPath { get => streaming ?? Path.Combine(dataPath, "StreamingAssets"); set => streaming = value; }
 	public static int targetFrameRate { get; set; } = -1;
 
