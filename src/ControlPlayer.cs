@@ -120,16 +120,18 @@ public class ControlPlayer : MonoBehaviour
 	}
 	
 	public IEnumerator sungBandan(){
-		if(!isDelayAttack && (!isNguoiChoi() || ControlItemInGame.Instance.banDanTuSung(dataSung.id))){
+		bool coDan = !isDelayAttack && (!isNguoiChoi() || ControlItemInGame.Instance.banDanTuSung(dataSung.id));
+		if(isLaser && !isDelayAttack){
+			bulletLares.GetComponent<LazeEffect>().isActive = coDan;
+		}
+		if(coDan){
 			isDelayAttack = true;
 			int dam = isNguoiChoi() ? (int)(dataSung.damage * heSoPower) : indexDamSung;
 			if(isLaser){
 				// Each shot of the beam hits each enemy once (isSpecial keeps the ones it hit).
-				LazeEffect laze = bulletLares.GetComponent<LazeEffect>();
-				MotaVatThe motaLaze = laze.tiaLaze.transform.GetChild(0).GetComponent<MotaVatThe>();
+				MotaVatThe motaLaze = bulletLares.GetComponent<LazeEffect>().tiaLaze.transform.GetChild(0).GetComponent<MotaVatThe>();
 				motaLaze.indexDam = dam;
 				motaLaze.listObjectBoQua.Clear();
-				laze.isActive = true;
 			}else{
 				GameObject bullet = Instantiate(Resources.Load(infoSung.nameSourceBullet)) as GameObject;
 				bullet.transform.parent = MainGamePlay.Instance.parentGamePlay;

@@ -80,6 +80,7 @@ public static partial class Scenes
 		controlRobot.txtCountTime = GpText("RobotTime", robot.transform, 0, 220, "");
 		GpFighter(controlRobot, stick, 100, 200);
 
+		// Shots are boxes tall in y: what they hit is decided by the depth (z = y) of the lane.
 		GameObject bullet = EngineHost.Prefab("Bullets/BulletMachine", "BulletMachine");
 		bullet.AddComponent<tk2dSprite>().SetSprite("bullet");
 		BoxCollider box = bullet.AddComponent<BoxCollider>();
