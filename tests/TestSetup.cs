@@ -63,29 +63,25 @@ public static class TestSetup
 		}
 	}
 
+	static string saveFolder;
+
 	public static void Fresh()
 	{
-		EngineHost.Reset();
-		ResetPlugins();
-		Application.dataPath = Path.Combine(RepoRoot, "Assets");
-		Application.streamingAssetsPath = Path.Combine(Application.dataPath, "StreamingAssets");
-		string save = Path.Combine(Path.GetTempPath(), "zs-test-" + Guid.NewGuid().ToString("N"));
-		Directory.CreateDirectory(save);
-		Application.persistentDataPath = save;
-		foreach (Type type in new[] { typeof(SaveLoadStateGame), typeof(Prefs) })
-			foreach (FieldInfo field in type.GetFields(BindingFlags.Static | BindingFlags.Public | BindingFlags.NonPublic))
-				if (field.FieldType == type)
-					field.SetValue(null, null);
+		if (saveFolder != null)
+			Directory.Delete(saveFolder, true);
+		saveFolder = Path.Combine(Path.GetTempPath(), "zs-test-" + Guid.NewGuid().ToString("N"));
+		Directory.CreateDirectory(saveFolder);
+		Restart();
 	}
 
 	/// <summary>A restart of the game: the saved game is read again from storage.</summary>
 	public static void Restart()
 	{
-		string save = Application.persistentDataPath;
 		EngineHost.Reset();
 		ResetPlugins();
 		Application.dataPath = Path.Combine(RepoRoot, "Assets");
-		Application.persistentDataPath = save;
+		Application.streamingAssetsPath = Path.Combine(Application.dataPath, "StreamingAssets");
+		Application.persistentDataPath = saveFolder;
 		foreach (Type type in new[] { typeof(SaveLoadStateGame), typeof(Prefs) })
 			foreach (FieldInfo field in type.GetFields(BindingFlags.Static | BindingFlags.Public | BindingFlags.NonPublic))
 				if (field.FieldType == type)
