@@ -10,7 +10,6 @@ public sealed class GameObject : Object {
 	internal Transform tr;
 	internal bool active = true, asset, dontDestroy;
 	public int layer;
-	public string tag = "Untagged";
 
 	public GameObject() : this("New Game Object") { }
 	public GameObject(string name) : this(name, true) { }

@@ -298,7 +298,7 @@ public static class EngineHost {
 	}
 
 	static GameObject CopyTree(GameObject src, Dictionary<Object, Object> map, List<GameObject> copies) {
-		var go = new GameObject(src.name, false) { active = src.active, layer = src.layer, tag = src.tag };
+		var go = new GameObject(src.name, false) { active = src.active, layer = src.layer };
 		map[src] = go;
 		map[src.tr] = go.tr;
 		copies.Add(go);

@@ -16,11 +16,8 @@ public struct Vector3 : IEquatable<Vector3> {
 	public static Vector3 zero => new Vector3(0, 0, 0);
 	public static Vector3 one => new Vector3(1, 1, 1);
 	public static Vector3 right => new Vector3(1, 0, 0);
-	public static Vector3 left => new Vector3(-1, 0, 0);
 	public static Vector3 up => new Vector3(0, 1, 0);
-	public static Vector3 down => new Vector3(0, -1, 0);
 	public static Vector3 forward => new Vector3(0, 0, 1);
-	public static Vector3 back => new Vector3(0, 0, -1);
 
 	public float magnitude => N.Length();
 	public float sqrMagnitude => N.LengthSquared();
@@ -28,12 +25,6 @@ public struct Vector3 : IEquatable<Vector3> {
 	public static float Distance(Vector3 a, Vector3 b) => NV.Distance(a.N, b.N);
 	public static float Dot(Vector3 a, Vector3 b) => NV.Dot(a.N, b.N);
 	public static Vector3 Scale(Vector3 a, Vector3 b) => new Vector3(a.x * b.x, a.y * b.y, a.z * b.z);
-	public static Vector3 Lerp(Vector3 a, Vector3 b, float t) => From(NV.Lerp(a.N, b.N, Mathf.Clamp01(t)));
-	public static Vector3 MoveTowards(Vector3 current, Vector3 target, float maxDelta) {
-		Vector3 d = target - current;
-		float len = d.magnitude;
-		return len <= maxDelta || len == 0f ? target : current + d / len * maxDelta;
-	}
 
 	public static Vector3 operator +(Vector3 a, Vector3 b) => new Vector3(a.x + b.x, a.y + b.y, a.z + b.z);
 	public static Vector3 operator -(Vector3 a, Vector3 b) => new Vector3(a.x - b.x, a.y - b.y, a.z - b.z);
@@ -53,10 +44,8 @@ public struct Vector2 : IEquatable<Vector2> {
 	public float x, y;
 	public Vector2(float x, float y) { this.x = x; this.y = y; }
 	public static Vector2 zero => new Vector2(0, 0);
-	public static Vector2 one => new Vector2(1, 1);
 	public float magnitude => MathF.Sqrt(x * x + y * y);
 	public Vector2 normalized => magnitude > 1e-5f ? this / magnitude : zero;
-	public static float Distance(Vector2 a, Vector2 b) => (a - b).magnitude;
 	public static implicit operator Vector3(Vector2 v) => new Vector3(v.x, v.y, 0f);
 	public static implicit operator Vector2(Vector3 v) => new Vector2(v.x, v.y);
 	public static Vector2 operator +(Vector2 a, Vector2 b) => new Vector2(a.x + b.x, a.y + b.y);
@@ -93,10 +82,7 @@ public struct Color {
 	public float r, g, b, a;
 	public Color(float r, float g, float b, float a = 1f) { this.r = r; this.g = g; this.b = b; this.a = a; }
 	public static Color white => new Color(1, 1, 1);
-	public static Color black => new Color(0, 0, 0);
 	public static Color gray => new Color(0.5f, 0.5f, 0.5f);
-	public static Color red => new Color(1, 0, 0);
-	public static Color clear => new Color(0, 0, 0, 0);
 	public override string ToString() => $"RGBA({r:F3}, {g:F3}, {b:F3}, {a:F3})";
 }
 
@@ -109,31 +95,15 @@ public struct Rect {
 public static class Mathf {
 	public const float PI = MathF.PI;
 	public const float Deg2Rad = MathF.PI / 180f;
-	public const float Rad2Deg = 180f / MathF.PI;
 	public static float Abs(float f) => Math.Abs(f);
 	public static int Abs(int i) => Math.Abs(i);
-	public static float Atan(float f) => MathF.Atan(f);
 	public static float Atan2(float y, float x) => MathF.Atan2(y, x);
-	public static float Sin(float f) => MathF.Sin(f);
-	public static float Cos(float f) => MathF.Cos(f);
-	public static float Sqrt(float f) => MathF.Sqrt(f);
 	public static float Min(float a, float b) => Math.Min(a, b);
 	public static int Min(int a, int b) => Math.Min(a, b);
 	public static float Max(float a, float b) => Math.Max(a, b);
 	public static int Max(int a, int b) => Math.Max(a, b);
 	public static float Clamp(float v, float min, float max) => v < min ? min : v > max ? max : v;
 	public static int Clamp(int v, int min, int max) => v < min ? min : v > max ? max : v;
-	public static float Clamp01(float v) => Clamp(v, 0f, 1f);
-	public static float Lerp(float a, float b, float t) => a + (b - a) * Clamp01(t);
-	public static float MoveTowards(float current, float target, float maxDelta) =>
-		Math.Abs(target - current) <= maxDelta ? target : current + Math.Sign(target - current) * maxDelta;
 	public static float Repeat(float t, float length) => Clamp(t - MathF.Floor(t / length) * length, 0f, length);
-	public static float Sign(float f) => f >= 0f ? 1f : -1f;
-	public static float Floor(float f) => MathF.Floor(f);
-	public static float Ceil(float f) => MathF.Ceiling(f);
-	public static float Round(float f) => MathF.Round(f);
-	public static int FloorToInt(float f) => (int)MathF.Floor(f);
-	public static int CeilToInt(float f) => (int)MathF.Ceiling(f);
-	public static int RoundToInt(float f) => (int)MathF.Round(f);
 }
 }

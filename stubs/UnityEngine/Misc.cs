@@ -11,24 +11,20 @@ public static class Time {
 	/// <summary>Scaled seconds of this frame (the fixed step inside FixedUpdate).</summary>
 	public static float deltaTime => inFixed ? fixedDeltaTime : frameDeltaTime;
 	public static float unscaledDeltaTime { get; internal set; }
-	public static float time => (float)now;
 	public static float timeScale { get; set; } = 1f;
 	public static float fixedDeltaTime { get; set; } = 0.02f;
 }
 
 public static class Random {
 	static System.Random rnd = new();
-	public static void InitState(int seed) => rnd = new System.Random(seed);
 	/// <summary>min included, max excluded.</summary>
 	public static int Range(int min, int max) => max <= min ? min : rnd.Next(min, max);
 	/// <summary>min and max both included.</summary>
 	public static float Range(float min, float max) => min + (float)rnd.NextDouble() * (max - min);
-	public static float value => (float)rnd.NextDouble();
 }
 
 public static class Debug {
 	public static void Log(object message) => Console.WriteLine(message);
-	public static void LogWarning(object message) => Console.WriteLine("Warning: " + message);
 	public static void LogError(object message) => Console.WriteLine("Error: " + message);
 }
 }

@@ -69,7 +69,6 @@ public class MonoBehaviour : Behaviour {
 	public void StopCoroutine(string methodName) => EngineHost.StopCoroutines(this, c => c.methodName == methodName);
 	public void StopCoroutine(IEnumerator routine) => EngineHost.StopCoroutines(this, c => c.Root == routine);
 	public void StopCoroutine(Coroutine routine) => EngineHost.StopCoroutines(this, c => c == routine);
-	public void StopAllCoroutines() => EngineHost.StopCoroutines(this, c => true);
 }
 
 /// <summary>A running coroutine: a stack of enumerators and what it waits for.</summary>

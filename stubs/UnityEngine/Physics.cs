@@ -37,7 +37,6 @@ public class BoxCollider : Collider {
 }
 
 public class Rigidbody : Component {
-	public bool isKinematic, useGravity = true;
 	public bool IsSleeping() => false;
 	public void WakeUp() { }
 }

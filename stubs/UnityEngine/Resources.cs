@@ -29,7 +29,6 @@ public static class Resources {
 		if (loaded.TryGetValue(path, out var o)) return o;
 		return files.TryGetValue(path, out var file) ? loaded[path] = LoadFile(file) : null;
 	}
-	public static T Load<T>(string path) where T : Object => Load(path) as T;
 
 	static void Index() {
 		indexedPath = Application.dataPath;
@@ -71,14 +70,11 @@ public class AssetBundle : Object {
 			}
 		return null;
 	}
-	public T LoadAsset<T>(string name) where T : Object => LoadAsset(name) as T;
-	public void Unload(bool unloadAllLoadedObjects) { }
 }
 
 public static class PlayerPrefs {
 	class Data {
 		public Dictionary<string, int> ints { get; set; } = new();
-		public Dictionary<string, float> floats { get; set; } = new();
 		public Dictionary<string, string> strings { get; set; } = new();
 	}
 	static Data data;
@@ -97,14 +93,10 @@ public static class PlayerPrefs {
 
 	public static int GetInt(string key, int defaultValue = 0) => D.ints.TryGetValue(key, out var v) ? v : defaultValue;
 	public static void SetInt(string key, int value) { Remove(key); D.ints[key] = value; }
-	public static float GetFloat(string key, float defaultValue = 0f) => D.floats.TryGetValue(key, out var v) ? v : defaultValue;
-	public static void SetFloat(string key, float value) { Remove(key); D.floats[key] = value; }
 	public static string GetString(string key, string defaultValue = "") => D.strings.TryGetValue(key, out var v) ? v : defaultValue;
 	public static void SetString(string key, string value) { Remove(key); D.strings[key] = value; }
-	public static bool HasKey(string key) => D.ints.ContainsKey(key) || D.floats.ContainsKey(key) || D.strings.ContainsKey(key);
-	public static void DeleteKey(string key) => Remove(key);
-	public static void DeleteAll() { D.ints.Clear(); D.floats.Clear(); D.strings.Clear(); }
-	static void Remove(string key) { D.ints.Remove(key); D.floats.Remove(key); D.strings.Remove(key); }
+	public static bool HasKey(string key) => D.ints.ContainsKey(key) || D.strings.ContainsKey(key);
+	static void Remove(string key) { D.ints.Remove(key); D.strings.Remove(key); }
 	/// <summary>Writes the values to the file under Application.persistentDataPath.</summary>
 	public static void Save() {
 		Directory.CreateDirectory(Application.persistentDataPath);

@@ -21,7 +21,6 @@ public class Transform : Component, IEnumerable {
 	}
 
 	public Vector3 localPosition { get => lp; set => lp = value; }
-	public Quaternion localRotation { get => lr; set => lr = value; }
 	public Vector3 localScale { get => ls; set => ls = value; }
 	public Vector3 position {
 		get => Vector3.From(World.Translation);
@@ -66,7 +65,6 @@ public class Transform : Component, IEnumerable {
 		if (p != null && p.go.asset && !go.asset) EngineHost.MakeAsset(go);
 		if (was != go.activeInHierarchy) EngineHost.ActiveChanged(go, !was);
 	}
-	public int childCount => kids.Count;
 	public Transform GetChild(int index) => kids[index];
 	public IEnumerator GetEnumerator() => kids.ToArray().GetEnumerator();
 }
