@@ -82,9 +82,6 @@ public static class EngineHost {
 		}
 	}
 
-	/// <summary>Raised at the end of Reset, for the plug-in stand-ins' own static state.</summary>
-	public static event Action OnReset;
-
 	/// <summary>Back to a fresh start: no objects, prefabs, invokes, coroutines; time 0, timeScale 1.</summary>
 	public static void Reset() {
 		foreach (var go in objects) { go.destroyed = true; foreach (var c in go.comps) c.destroyed = true; }
@@ -93,7 +90,6 @@ public static class EngineHost {
 		Resources.Clear();
 		building = false; fixedAcc = 0; frame = 0;
 		Time.now = 0; Time.timeScale = 1f; Time.frameDeltaTime = Time.unscaledDeltaTime = 0f; Time.fixedDeltaTime = 0.02f;
-		OnReset?.Invoke();
 	}
 
 	// ---- objects and life cycle ----
