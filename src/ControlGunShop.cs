@@ -7,7 +7,6 @@ public class ControlGunShop : MonoBehaviour {
 	public ShopScreenControlScript controlScript;
 	public ItemGun[] listItemGun;
 	public UnlockEarlyPopup unlockEarlyPopup;
-	public ItemGun currentItem;
 	public tk2dSprite imageSung;
 	public tk2dTextMesh nameSung;
 	public tk2dTextMesh stateSung;
@@ -23,7 +22,6 @@ public class ControlGunShop : MonoBehaviour {
 		if (isSound) {
 			SoundManager.Instance.soundBtnClick ();
 		}
-		currentItem = item;
 		imageSung.SetSprite (item.imageGun.spriteId);
 		nameSung.text = ControlConfigGun.getDataGun (item.id).getName ();
 		stateSung.text = isUnlocked ? "Unlocked" : "Locked";

@@ -7,6 +7,7 @@ public class MapScreenControlScript : MonoBehaviour {
 	public GameObject iconQuaySoFree;
 
 	void Start () {
+		LockScene.currentScreen = "MapScreen";
 		checkQuaysoActive ();
 	}
 

@@ -1,6 +1,5 @@
 using UnityEngine;
 using System;
-using System.Text.Json;
 
 /// <summary>
 /// The saved game: one DataStateGame kept as JSON under one PlayerPrefs key. It is read once, on
@@ -9,7 +8,6 @@ using System.Text.Json;
 public class SaveLoadStateGame
 {
 	const string KEY = "dataStateGame";
-	static readonly JsonSerializerOptions options = new JsonSerializerOptions { IncludeFields = true };
 	static SaveLoadStateGame instance;
 
 	public DataStateGame dataStateGame;
@@ -20,7 +18,7 @@ public class SaveLoadStateGame
 			instance = new SaveLoadStateGame ();
 			// No saved game yet: a new game starts from DataStateGame's defaults.
 			if (PlayerPrefs.HasKey (KEY))
-				instance.dataStateGame = JsonSerializer.Deserialize<DataStateGame> (PlayerPrefs.GetString (KEY), options);
+				instance.dataStateGame = JsonUtility.FromJson<DataStateGame> (PlayerPrefs.GetString (KEY));
 			else
 				instance.dataStateGame = new DataStateGame ();
 		}
@@ -29,7 +27,7 @@ public class SaveLoadStateGame
 
 	public void Save ()
 	{
-		PlayerPrefs.SetString (KEY, JsonSerializer.Serialize (dataStateGame, options));
+		PlayerPrefs.SetString (KEY, JsonUtility.ToJson (dataStateGame));
 		PlayerPrefs.Save ();
 	}
 }
@@ -38,6 +36,7 @@ public class SaveLoadStateGame
 /// The player's progress. Arrays by gun id are indexed id - 1; by hero id, id - 1; items by
 /// DataCurrentItemInGame.DATAITEMINGAME.
 /// </summary>
+[Serializable]
 public class DataStateGame
 {
 	public int currentHeroId = 1;
@@ -55,7 +54,8 @@ public class DataStateGame
 	public bool sound = true;
 	public bool music = true;
 
-	public DateTime dayCheckIn = DateTime.Today;
+	// The day of the last check-in, as DateTime ticks (JsonUtility keeps no DateTime).
+	public long dayCheckIn = DateTime.Today.Ticks;
 	public int missionDoneInday;
 	public int zombieKillInDay;
 	public int timeSurvivalLiveInEndlessMode;
@@ -114,9 +114,9 @@ public class DataStateGame
 	/// </summary>
 	public void checkIn ()
 	{
-		if (dayCheckIn == DateTime.Today)
+		if (dayCheckIn == DateTime.Today.Ticks)
 			return;
-		dayCheckIn = DateTime.Today;
+		dayCheckIn = DateTime.Today.Ticks;
 		missionDoneInday = 0;
 		zombieKillInDay = 0;
 		timeSurvivalLiveInEndlessMode = 0;

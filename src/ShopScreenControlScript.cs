@@ -9,6 +9,10 @@ public class ShopScreenControlScript : MonoBehaviour {
 	public GameObject cashShop;
 	public ChangeToCashShopPopup changeToCashShopPopup;
 
+	void Start () {
+		LockScene.currentScreen = "ShopScreen";
+	}
+
 	public void showGunShop () {
 		cashShop.SetActive (false);
 		gunShop.SetActive (true);

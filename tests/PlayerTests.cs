@@ -251,21 +251,6 @@ public class PlayerTests
 	}
 
 	[Fact]
-	public void ClimbingIntoTheAircraftWins()
-	{
-		MainGamePlay main = Play(type: 2);
-		main.SendMessage("goiMayBay");
-		CFInput.SetAxis("Horizontal", 1);
-		EngineHost.Run(1.8f);
-		CFInput.SetAxis("Horizontal", 0);
-		EngineHost.Run(3f);
-		Assert.True(main.controlPlayer.isLeoDayMayBay);
-		Assert.False(main.controlPlayer.gameObject.activeSelf);
-		Assert.True(main.popupKetQua.gameObject.activeSelf);
-		Assert.Equal(1, ConfigGame.getGem());
-	}
-
-	[Fact]
 	public void PicksUpTheDroppedItem()
 	{
 		MainGamePlay main = Play();

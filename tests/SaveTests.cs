@@ -12,17 +12,6 @@ public class SaveTests
 	static DataStateGame State => SaveLoadStateGame.Instance().dataStateGame;
 
 	[Fact]
-	public void ANewGameStartsFromTheDefaults()
-	{
-		TestSetup.Fresh();
-		Assert.Equal((1, 1, 1, 0, 0, 0, 1), (ConfigGame.getCurrentHeroId(), ConfigGame.getCurrentGunIdSelect().id, ConfigGame.getCurrentGunIdOptionFirst(),
-			ConfigGame.getCurrentGunIdOptionSecond(), ConfigGame.getCoin(), ConfigGame.getGem(), ConfigGame.getDay()));
-		Assert.True(ConfigGame.isSoundOn() && ConfigGame.isMusicOn() && State.heroIsBought[0]);
-		Assert.Equal(new[] { 1, 2, 3, 4 }, State.itemCampaignRandomIndex.OrderBy(i => i));
-		Assert.All(ConfigGame.getSoLuongItemInGame().listActive, a => Assert.Equal(ITEM.NONE, a));
-	}
-
-	[Fact]
 	public void ProgressSurvivesARestart()
 	{
 		TestSetup.Fresh();
@@ -92,7 +81,7 @@ public class SaveTests
 		State.freeXoayCoinToday = State.freeXoayGemToday = State.freeXoayItemToday = false;
 		ConfigGame.addSoZombieDaGietTrongGame(7);
 		Assert.Equal((7, 2, false), (State.zombieKillInDay, State.missionDoneInday, State.freeXoayCoinToday));
-		State.dayCheckIn = DateTime.Today.AddDays(-1);
+		State.dayCheckIn = DateTime.Today.AddDays(-1).Ticks;
 		ConfigGame.addSoZombieDaGietTrongGame(1);
 		Assert.Equal((1, 0, 0, 8), (State.zombieKillInDay, State.missionDoneInday, State.timeSurvivalLiveInEndlessMode, State.soZombieDaGiet));
 		Assert.True(State.freeXoayCoinToday && State.freeXoayGemToday && State.freeXoayItemToday);

@@ -1,3 +1,4 @@
+using System.IO;
 using System.Linq;
 using UnityEngine;
 using Xunit;
@@ -124,8 +125,6 @@ public class ShopTests
 			GameObject.Find("ShopScreen").SendMessage("freeGold");
 			GameObject.Find("PopupQCVideo").SendMessage("watchVideo");
 			EngineHost.Run(0.1f);
-			AdMobControllers.Instance.StartCaching();
-			EngineHost.Run(0.1f);
 		}
 		Assert.Equal("No more free gold today", GameObject.Find("PopupQCVideoText").GetComponent<tk2dTextMesh>().text);
 		Assert.False(ControlPopupQCVideo.isActiveFreeGold);
@@ -141,15 +140,20 @@ public class ShopTests
 		GooglePlayConnection.state = GPConnectionState.STATE_DISCONNECTED;
 		EngineHost.LoadScene(() => Scenes.BuildShopScreen());
 		GooglePlayManager.instance.scores.Clear();
-		GooglePlayManager.instance.shownLeaderBoard = null;
-		AdMobControllers.Instance.submitScoreGPGS(10);
-		GameObject.Find("AdMobControllers").SendMessage("LogInOut");
-		EngineHost.Run(0.1f);
-		Assert.Null(GooglePlayManager.instance.shownLeaderBoard);
-		AdMobControllers.Instance.submitScoreGPGS(20);
-		GameObject.Find("AdMobControllers").SendMessage("LogInOut");
-		Assert.Equal("YOUR_LEADERBOARD_ID", GooglePlayManager.instance.shownLeaderBoard);
-		Assert.Equal(new long[] { 20 }, GooglePlayManager.instance.scores["YOUR_LEADERBOARD_ID"]);
+		StringWriter log = new StringWriter();
+		TextWriter console = System.Console.Out;
+		System.Console.SetOut(log);
+		try {
+			AdMobControllers.Instance.submitScoreGPGS(10);
+			GameObject.Find("AdMobControllers").SendMessage("LogInOut");
+			EngineHost.Run(0.1f);
+			Assert.DoesNotContain("Leaderboard", log.ToString());
+			AdMobControllers.Instance.submitScoreGPGS(20);
+			GameObject.Find("AdMobControllers").SendMessage("LogInOut");
+		} finally {
+			System.Console.SetOut(console);
+		}
+		Assert.Contains("Leaderboard YOUR_LEADERBOARD_ID: 20", log.ToString());
 		Assert.Equal(1, PlayerPrefs.GetInt("clickSignIn"));
 	}
 

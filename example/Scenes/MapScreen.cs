@@ -9,7 +9,6 @@ public static partial class Scenes
 	/// </summary>
 	public static void BuildMapScreen()
 	{
-		LockScene.currentScreen = "MapScreen";
 		new GameObject("AssetBundleSound").AddComponent<LoadAssetFromAssetBundle>();
 
 		GameObject sound = new GameObject("SoundManager");

@@ -9,7 +9,6 @@ public static partial class Scenes
 	/// </summary>
 	public static void BuildShopScreen()
 	{
-		LockScene.currentScreen = "ShopScreen";
 		GameObject sound = new GameObject("SoundManager");
 		SoundManager soundManager = sound.AddComponent<SoundManager>();
 		soundManager.audioMusic = sound.AddComponent<AudioSource>();

@@ -1,7 +1,7 @@
 // Stand-in for the Pokkt video-ad plug-in (namespace Pokkt): one video is cached on a later frame
-// after InitPokkt or CacheVideoCampaign; playing it raises, on a later frame and in order,
-// displayed, completed, gratified (incentivised only) and closed. With nothing cached the
-// download-failed event is raised instead.
+// after InitPokkt or CacheVideoCampaign, and asking for a video with none cached fetches one first;
+// playing it raises, on a later frame and in order, displayed, completed, gratified (incentivised
+// only) and closed.
 using System;
 using UnityEngine;
 
@@ -16,13 +16,13 @@ namespace Pokkt {
 	}
 
 	public class PokktDispatcher {
-#pragma warning disable CS0067 // skipping is never raised: the video always plays to its end
-		public event Action<string> VideoClosedEvent, VideoSkippedEvent, VideoCompletedEvent, VideoGratifiedEvent,
-			VideoDisplayedEvent, DownloadCompletedEvent, DownloadFailedEvent;
+		public event Action<string> VideoClosedEvent, VideoCompletedEvent, VideoGratifiedEvent,
+			VideoDisplayedEvent, DownloadCompletedEvent;
+#pragma warning disable CS0067 // never raised: the video always downloads and plays to its end
+		public event Action<string> VideoSkippedEvent, DownloadFailedEvent;
 #pragma warning restore CS0067
 
 		internal void Cached () { DownloadCompletedEvent?.Invoke (PokktManager.GetVideoVc ().ToString ()); }
-		internal void Failed () { DownloadFailedEvent?.Invoke ("No video cached"); }
 
 		internal void Played (bool incentivised) {
 			VideoDisplayedEvent?.Invoke ("");
@@ -51,9 +51,8 @@ namespace Pokkt {
 		public static void GetVideoNonIncent (PokktConfig config) { Play (false); }
 
 		static void Play (bool incentivised) {
-			bool had = cached;
-			cached = false;
-			EngineHost.NextFrame (() => { if (had) Dispathcer.Played (incentivised); else Dispathcer.Failed (); });
+			if (!cached) CacheVideoCampaign ();
+			EngineHost.NextFrame (() => { cached = false; Dispathcer.Played (incentivised); });
 		}
 	}
 }

@@ -1,8 +1,9 @@
 // Stand-in for the Google Play Games plug-in (GooglePlayConnection, GPConnectionState,
 // GooglePlayManager): connect() connects on the next frame and raises ActionPlayerConnected;
-// submitted scores are kept per leaderboard id.
+// submitted scores are kept per leaderboard id, and the board shown is written to the log.
 using System;
 using System.Collections.Generic;
+using System.Linq;
 using UnityEngine;
 
 public enum GPConnectionState { STATE_DISCONNECTED, STATE_CONNECTED }
@@ -26,12 +27,14 @@ public class GooglePlayConnection {
 public class GooglePlayManager {
 	public static readonly GooglePlayManager instance = new GooglePlayManager ();
 	public readonly Dictionary<string, List<long>> scores = new Dictionary<string, List<long>> ();
-	public string shownLeaderBoard;
 
 	public void SubmitScoreById (string leaderboardId, long score) {
 		if (!scores.ContainsKey (leaderboardId)) scores [leaderboardId] = new List<long> ();
 		scores [leaderboardId].Add (score);
 	}
 
-	public void ShowLeaderBoardById (string leaderboardId) { shownLeaderBoard = leaderboardId; }
+	public void ShowLeaderBoardById (string leaderboardId) {
+		scores.TryGetValue (leaderboardId, out List<long> board);
+		Debug.Log ("Leaderboard " + leaderboardId + ": " + (board == null ? "no scores" : string.Join (", ", board.OrderByDescending (s => s))));
+	}
 }

@@ -1,6 +1,8 @@
-// Stand-in for Unity's engine (UnityEngine): Time, Random, Debug, and the namespaces UnityEngine.UI and
+// Stand-in for Unity's engine (UnityEngine): Time, Random, Debug, JsonUtility (handing on to
+// System.Text.Json, fields included), and the namespaces UnityEngine.UI and
 // UnityEngine.SocialPlatforms, which the game imports without using anything from them.
 using System;
+using System.Text.Json;
 
 namespace UnityEngine {
 
@@ -21,6 +23,12 @@ public static class Random {
 	public static int Range(int min, int max) => max <= min ? min : rnd.Next(min, max);
 	/// <summary>min and max both included.</summary>
 	public static float Range(float min, float max) => min + (float)rnd.NextDouble() * (max - min);
+}
+
+public static class JsonUtility {
+	static readonly JsonSerializerOptions options = new() { IncludeFields = true };
+	public static string ToJson(object obj) => JsonSerializer.Serialize(obj, obj.GetType(), options);
+	public static T FromJson<T>(string json) => JsonSerializer.Deserialize<T>(json, options);
 }
 
 public static class Debug {
