@@ -1,12 +1,6 @@
-// Stand-in for the Google Analytics plug-in: event hits are only recorded, in order, in Client.hits.
-using System.Collections.Generic;
+// Stand-in for the Google Analytics plug-in: event hits are taken and go nowhere.
 
 public class GoogleAnalytics {
 	public static readonly GoogleAnalytics Client = new GoogleAnalytics ();
-	public readonly List<(string category, string action, string label, long value)> hits =
-		new List<(string category, string action, string label, long value)> ();
-
-	public void SendEventHit (string category, string action, string label, long value) {
-		hits.Add ((category, action, label, value));
-	}
+	public void SendEventHit (string category, string action, string label, long value) { }
 }

@@ -40,10 +40,9 @@ public class AndroidInAppPurchaseManager {
 		get { return current ?? (current = new AndroidInAppPurchaseManager ()); }
 	}
 
-	public readonly List<string> products = new List<string> ();
 	public readonly AndroidInventory inventory = new AndroidInventory ();
 
-	public void addProduct (string sku) { products.Add (sku); }
+	public void addProduct (string sku) { }
 
 	public void loadStore (string publicKey) {
 		EngineHost.NextFrame (() => ActionBillingSetupFinished?.Invoke (new BillingResult (true, "Setup successful")));

@@ -2,14 +2,12 @@
 // keeps what it was asked to play (lastPlayed, playCount) for the host and tests to look at.
 namespace UnityEngine {
 
-public class AudioClip : Object {
-	public float length;
-}
+public class AudioClip : Object { }
 
 public class AudioSource : Behaviour {
 	public AudioClip clip;
 	public float volume = 1f;
-	public bool mute, loop, playOnAwake = true;
+	public bool mute, loop;
 	bool playing;
 	/// <summary>Host side: the last clip given to Play or PlayOneShot (muted or not), and how many plays.</summary>
 	public AudioClip lastPlayed { get; private set; }
@@ -19,7 +17,6 @@ public class AudioSource : Behaviour {
 	public void Play() { playing = true; Played(clip); }
 	public void Stop() => playing = false;
 	public void PlayOneShot(AudioClip clip) => Played(clip);
-	public void PlayOneShot(AudioClip clip, float volumeScale) => Played(clip);
 	void Played(AudioClip c) { lastPlayed = c; playCount++; }
 }
 }

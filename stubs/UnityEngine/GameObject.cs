@@ -11,7 +11,6 @@ public sealed class GameObject : Object {
 	internal bool active = true, asset, dontDestroy;
 	public int layer;
 
-	public GameObject() : this("New Game Object") { }
 	public GameObject(string name) : this(name, true) { }
 	internal GameObject(string name, bool register) {
 		this.name = name;
@@ -45,7 +44,6 @@ public sealed class GameObject : Object {
 		foreach (var c in comps) if (c is T t) return t;
 		return default;
 	}
-	public Component GetComponent(Type type) => comps.Find(type.IsInstanceOfType);
 
 	public void SendMessage(string methodName, SendMessageOptions options) => SendMessage(methodName, null, options);
 	/// <summary>Calls the method on every MonoBehaviour of this (active) object, the most derived

@@ -232,7 +232,7 @@ public static class EngineHost {
 	// ---- coroutines ----
 
 	internal static Coroutine StartCoroutine(MonoBehaviour mb, IEnumerator routine, string name) {
-		var co = new Coroutine { owner = mb, methodName = name, Root = routine };
+		var co = new Coroutine { owner = mb, methodName = name };
 		co.stack.Push(routine);
 		if (!mb.go.activeInHierarchy) {
 			Debug.LogError("Coroutine couldn't be started because the the game object '" + mb.name + "' is inactive!");

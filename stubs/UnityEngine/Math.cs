@@ -9,7 +9,6 @@ namespace UnityEngine {
 public struct Vector3 : IEquatable<Vector3> {
 	public float x, y, z;
 	public Vector3(float x, float y, float z) { this.x = x; this.y = y; this.z = z; }
-	public Vector3(float x, float y) : this(x, y, 0f) { }
 	internal NV N => new NV(x, y, z);
 	internal static Vector3 From(NV v) => new Vector3(v.X, v.Y, v.Z);
 
@@ -20,7 +19,6 @@ public struct Vector3 : IEquatable<Vector3> {
 	public static Vector3 forward => new Vector3(0, 0, 1);
 
 	public float magnitude => N.Length();
-	public float sqrMagnitude => N.LengthSquared();
 	public Vector3 normalized => magnitude > 1e-5f ? From(NV.Normalize(N)) : zero;
 	public static float Distance(Vector3 a, Vector3 b) => NV.Distance(a.N, b.N);
 	public static float Dot(Vector3 a, Vector3 b) => NV.Dot(a.N, b.N);
@@ -28,12 +26,8 @@ public struct Vector3 : IEquatable<Vector3> {
 
 	public static Vector3 operator +(Vector3 a, Vector3 b) => new Vector3(a.x + b.x, a.y + b.y, a.z + b.z);
 	public static Vector3 operator -(Vector3 a, Vector3 b) => new Vector3(a.x - b.x, a.y - b.y, a.z - b.z);
-	public static Vector3 operator -(Vector3 a) => new Vector3(-a.x, -a.y, -a.z);
 	public static Vector3 operator *(Vector3 a, float d) => new Vector3(a.x * d, a.y * d, a.z * d);
-	public static Vector3 operator *(float d, Vector3 a) => a * d;
 	public static Vector3 operator /(Vector3 a, float d) => new Vector3(a.x / d, a.y / d, a.z / d);
-	public static bool operator ==(Vector3 a, Vector3 b) => (a - b).sqrMagnitude < 1e-10f;
-	public static bool operator !=(Vector3 a, Vector3 b) => !(a == b);
 	public bool Equals(Vector3 o) => x == o.x && y == o.y && z == o.z;
 	public override bool Equals(object o) => o is Vector3 v && Equals(v);
 	public override int GetHashCode() => HashCode.Combine(x, y, z);
@@ -44,18 +38,7 @@ public struct Vector2 : IEquatable<Vector2> {
 	public float x, y;
 	public Vector2(float x, float y) { this.x = x; this.y = y; }
 	public static Vector2 zero => new Vector2(0, 0);
-	public float magnitude => MathF.Sqrt(x * x + y * y);
-	public Vector2 normalized => magnitude > 1e-5f ? this / magnitude : zero;
-	public static implicit operator Vector3(Vector2 v) => new Vector3(v.x, v.y, 0f);
-	public static implicit operator Vector2(Vector3 v) => new Vector2(v.x, v.y);
-	public static Vector2 operator +(Vector2 a, Vector2 b) => new Vector2(a.x + b.x, a.y + b.y);
-	public static Vector2 operator -(Vector2 a, Vector2 b) => new Vector2(a.x - b.x, a.y - b.y);
-	public static Vector2 operator -(Vector2 a) => new Vector2(-a.x, -a.y);
 	public static Vector2 operator *(Vector2 a, float d) => new Vector2(a.x * d, a.y * d);
-	public static Vector2 operator *(float d, Vector2 a) => a * d;
-	public static Vector2 operator /(Vector2 a, float d) => new Vector2(a.x / d, a.y / d);
-	public static bool operator ==(Vector2 a, Vector2 b) => (a - b).magnitude < 1e-5f;
-	public static bool operator !=(Vector2 a, Vector2 b) => !(a == b);
 	public bool Equals(Vector2 o) => x == o.x && y == o.y;
 	public override bool Equals(object o) => o is Vector2 v && Equals(v);
 	public override int GetHashCode() => HashCode.Combine(x, y);
@@ -96,14 +79,11 @@ public static class Mathf {
 	public const float PI = MathF.PI;
 	public const float Deg2Rad = MathF.PI / 180f;
 	public static float Abs(float f) => Math.Abs(f);
-	public static int Abs(int i) => Math.Abs(i);
 	public static float Atan2(float y, float x) => MathF.Atan2(y, x);
 	public static float Min(float a, float b) => Math.Min(a, b);
 	public static int Min(int a, int b) => Math.Min(a, b);
-	public static float Max(float a, float b) => Math.Max(a, b);
 	public static int Max(int a, int b) => Math.Max(a, b);
 	public static float Clamp(float v, float min, float max) => v < min ? min : v > max ? max : v;
-	public static int Clamp(int v, int min, int max) => v < min ? min : v > max ? max : v;
 	public static float Repeat(float t, float length) => Clamp(t - MathF.Floor(t / length) * length, 0f, length);
 }
 }

@@ -19,8 +19,6 @@ public class Object {
 	public override string ToString() => name + " (" + GetType().Name + ")";
 
 	public static Object Instantiate(Object original) => EngineHost.Clone(original, null, default);
-	public static Object Instantiate(Object original, Vector3 position, Quaternion rotation) => EngineHost.Clone(original, position, rotation);
-	public static T Instantiate<T>(T original) where T : Object => (T)EngineHost.Clone(original, null, default);
 	public static T Instantiate<T>(T original, Vector3 position, Quaternion rotation) where T : Object => (T)EngineHost.Clone(original, position, rotation);
 	public static void Destroy(Object obj, float t = 0f) => EngineHost.QueueDestroy(obj, t);
 	public static void DontDestroyOnLoad(Object target) {
@@ -37,9 +35,7 @@ public class Component : Object {
 	public Transform transform => go.transform;
 	public override string name { get => go.name; set => go.name = value; }
 	public T GetComponent<T>() => go.GetComponent<T>();
-	public Component GetComponent(Type type) => go.GetComponent(type);
 	public void SendMessage(string methodName, object value = null, SendMessageOptions options = SendMessageOptions.RequireReceiver) => go.SendMessage(methodName, value, options);
-	public void SendMessage(string methodName, SendMessageOptions options) => go.SendMessage(methodName, null, options);
 }
 
 public class Behaviour : Component {
@@ -67,8 +63,6 @@ public class MonoBehaviour : Behaviour {
 		return EngineHost.StartCoroutine(this, (IEnumerator)m.Invoke(this, args), methodName);
 	}
 	public void StopCoroutine(string methodName) => EngineHost.StopCoroutines(this, c => c.methodName == methodName);
-	public void StopCoroutine(IEnumerator routine) => EngineHost.StopCoroutines(this, c => c.Root == routine);
-	public void StopCoroutine(Coroutine routine) => EngineHost.StopCoroutines(this, c => c == routine);
 }
 
 /// <summary>A running coroutine: a stack of enumerators and what it waits for.</summary>
@@ -76,7 +70,6 @@ public sealed class Coroutine {
 	internal MonoBehaviour owner;
 	internal string methodName;
 	internal readonly System.Collections.Generic.Stack<IEnumerator> stack = new();
-	internal IEnumerator Root;
 	internal double resumeAt;
 	internal bool waitFixed, done;
 	internal Coroutine waitFor;

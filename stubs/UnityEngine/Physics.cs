@@ -41,27 +41,18 @@ public class Rigidbody : Component {
 	public void WakeUp() { }
 }
 
-public class Collision {
-	public Collider collider;
-	public GameObject gameObject => collider.gameObject;
-	public Transform transform => collider.transform;
-}
+public class Collision { }
 
 public struct Ray {
 	public Vector3 origin, direction;
 	public Ray(Vector3 origin, Vector3 direction) { this.origin = origin; this.direction = direction.normalized; }
-	public Vector3 GetPoint(float distance) => origin + direction * distance;
 }
 
 public struct RaycastHit {
 	public Collider collider;
-	public Vector3 point;
-	public float distance;
-	public Transform transform => collider?.transform;
 }
 
 public static class Physics {
-	public const int DefaultRaycastLayers = ~(1 << 2);
 	static readonly HashSet<(Collider, Collider)> touching = new();
 
 	internal static void Reset() => touching.Clear();
@@ -108,7 +99,7 @@ public static class Physics {
 		if (rb != null && rb.go != to.go && Live(to)) rb.go.SendMessage(msg, other, SendMessageOptions.DontRequireReceiver);
 	}
 
-	public static bool Raycast(Ray ray, out RaycastHit hitInfo, float maxDistance = float.PositiveInfinity, int layerMask = DefaultRaycastLayers) {
+	public static bool Raycast(Ray ray, out RaycastHit hitInfo, float maxDistance, int layerMask) {
 		hitInfo = default;
 		float best = float.PositiveInfinity;
 		foreach (var c in Live()) {
@@ -129,7 +120,7 @@ public static class Physics {
 			// A ray starting inside a box does not hit it, as in Unity.
 			if (miss || near < 0 || near > maxDistance || near >= best) continue;
 			best = near;
-			hitInfo = new RaycastHit { collider = c, distance = near, point = ray.GetPoint(near) };
+			hitInfo = new RaycastHit { collider = c };
 		}
 		return hitInfo.collider != null;
 	}

@@ -1,12 +1,11 @@
 // Stand-in for Unity's engine (UnityEngine): Transform, a hierarchy of local position/rotation/scale.
 // World = parent's matrix x local TRS (System.Numerics, row vectors: scale, rotate, translate).
-using System.Collections;
 using System.Collections.Generic;
 using NM = System.Numerics.Matrix4x4;
 
 namespace UnityEngine {
 
-public class Transform : Component, IEnumerable {
+public class Transform : Component {
 	internal Vector3 lp;
 	internal Quaternion lr = Quaternion.identity;
 	internal Vector3 ls = Vector3.one;
@@ -45,7 +44,6 @@ public class Transform : Component, IEnumerable {
 	public void Translate(Vector3 translation) => position += rotation * translation;
 	public void Translate(float x, float y, float z) => Translate(new Vector3(x, y, z));
 	public void Rotate(Vector3 eulerAngles) => lr = lr * Quaternion.Euler(eulerAngles);
-	public void Rotate(float x, float y, float z) => Rotate(new Vector3(x, y, z));
 
 	public Transform parent { get => par; set => SetParent(value, true); }
 	public void SetParent(Transform p, bool worldPositionStays = true) {
@@ -66,6 +64,5 @@ public class Transform : Component, IEnumerable {
 		if (was != go.activeInHierarchy) EngineHost.ActiveChanged(go, !was);
 	}
 	public Transform GetChild(int index) => kids[index];
-	public IEnumerator GetEnumerator() => kids.ToArray().GetEnumerator();
 }
 }
