@@ -89,6 +89,7 @@ public class AbstractEnemy : MonoBehaviour {
         // The start y is also used as z, so enemies lower on screen sit nearer the camera and draw
         // in front.
         transform.localPosition = new Vector3(xStart, yStart,yStart);
+        setTargetAttack(targetFollow);
         SendMessage("setStartEnemy");
 
     }

@@ -39,7 +39,7 @@ public class BulletRocket : MonoBehaviour {
 	}
 	void OnTriggerEnter(Collider col) {
 				MotaVatThe mtVT = col.gameObject.GetComponent<MotaVatThe> ();
-				if (mtVT == null) {
+				if (mtVT == null && col.transform.parent != null) {
 						mtVT = col.transform.parent.gameObject.GetComponent<MotaVatThe> ();
 				}
 	

@@ -42,8 +42,8 @@ public class ControlConfigAchivement
 
 
 			writeData (10, "Once is enough", "Die once" ,"Chết 1 lần",10000,0);
-			writeData (11, "Really?", "Die 10 times","Chết 1 lần",15000,0);
-			writeData (12, "Pain or pleasure?", "Die 30 times" ,"Chết 1 lần",25000,0);
+			writeData (11, "Really?", "Die 10 times","Chết 10 lần",15000,0);
+			writeData (12, "Pain or pleasure?", "Die 30 times" ,"Chết 30 lần",25000,0);
 			
 			writeData (13, "I will be back!", "Kill Jason", "Giết Jason lần đầu",5000,0);
 			writeData (14, "Big bad boss!", "Kill The Boss" ,"Giết The Boss lần đầu",15000,0);

@@ -40,8 +40,8 @@ class ControlConfigCampaign {
 			// Days 8 and 9 share the same list of eight zombie ids.
 			writeData (9, 50, 50, 50, 50, 21000, 1, idZombies);
 			idZombies.Add (9);	
-			writeData (10, 55, 55, 50, 55, 23000, 1, idZombies);
-			writeData (11, 60, 60, 60, 60, 35000, 1, idZombies);
+			writeData (10, 55, 55, 55, 55, 23000, 1, idZombies);
+			writeData (11, 60, 60, 60, 60, 25000, 1, idZombies);
 			for (int i = 12; i < 31; i++) {
 				// For days 12 to 30, each goal is (day+1)*5 and coins are 3000 + day*2000; day 12
 				// gives 65 and 27000.

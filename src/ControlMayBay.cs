@@ -75,9 +75,8 @@ public class ControlMayBay : MonoBehaviour {
 	
 	void OnTriggerEnter(Collider col) {
 		MotaVatThe motaVt = col.gameObject.GetComponent<MotaVatThe>();
-		if (motaVt == null) {
-			// Falls back to the parent for child colliders; this assumes the collider has a
-			// parent.
+		if (motaVt == null && col.transform.parent != null) {
+			// Falls back to the parent for child colliders.
 			motaVt = col.transform.parent.gameObject.GetComponent<MotaVatThe>();
 		}
 		if (motaVt != null) {

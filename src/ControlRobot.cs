@@ -167,12 +167,12 @@ public class ControlRobot : ControlPlayer
 	}
 	
 	/// <summary>
-	/// isSoundMove is never cleared here, so setSoundMove will not restart the footstep loop after
-	/// the first stop.
+	/// Clearing isSoundMove lets setSoundMove restart the footstep loop when moving starts again.
 	/// </summary>
 	void stopSoundMove(){
 		if(isStopSwich){
 			isStopSwich = false;
+			isSoundMove = false;
 			CancelInvoke("swichSoundMove");		
 		}
 	}

@@ -56,7 +56,7 @@ public class CreateMap1 : MonoBehaviour
 		enemyMay.startCreateEnemy (MainGamePlay.Instance.controlPlayer.transform, 
 		                           CameraShake.Instance.camTransform.position.x + ConfigGameplayer.wCamera - addXc,
 		                           Random.Range((int)ConfigGameplayer.endMoveBot, (int)ConfigGameplayer.yMaxCamera));
-		enemyMay.setTargetAttack (MainGamePlay.Instance.controlPlayer.transform);
+		enemyMay.targetFollow = MainGamePlay.Instance.controlPlayer.transform;
 		countEnemy ++;
 		// The 501st spawn is the last one, since the check runs after the increment.
 		if (countEnemy > 500) {

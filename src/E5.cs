@@ -126,6 +126,9 @@ public class E5 : AbstractEnemy {
 			if (Mathf.Abs (tXFollow) > kcLaoVao) {
 				tYFollow = 0;
 			}
+			if (tXFollow == 0 && tYFollow == 0) {
+				return;
+			}
 			// Dividing by |x|+|y| makes |h|+|v| = 1. For example, x=30 and y=-10 give h=0.75 and
 			// v=-0.25.
 			hFollow = tXFollow / (Mathf.Abs (tXFollow) + Mathf.Abs (tYFollow));

@@ -85,9 +85,12 @@ public class E7 : AbstractEnemy {
 			if(Mathf.Abs(tXFollow)>kcLaoVao){
 				tYFollow=0;
 			}
+			// An enemy sitting exactly on the target has nowhere to move.
+			if(tXFollow==0 && tYFollow==0){
+				return;
+			}
 			// The x and y steps are divided by |x|+|y|, so they sum to 1 in absolute value. For
-			// example, x=3 and y=1 give h=0.75 and v=0.25. When the enemy sits exactly on the
-			// target, both are 0/0.
+			// example, x=3 and y=1 give h=0.75 and v=0.25.
 			hFollow=tXFollow/(Mathf.Abs(tXFollow)+Mathf.Abs(tYFollow));
 			vFollow=tYFollow/(Mathf.Abs(tXFollow)+Mathf.Abs(tYFollow));
 			// The sprite faces left at scale x=1, so it is flipped when the target is to the
@@ -103,6 +106,8 @@ public class E7 : AbstractEnemy {
 
 	public void enemyHit(){
 		base.enemyHit();
+		skeletonAnimation.state.SetAnimation(0,hit1Animation,false);
+		skeletonAnimation.skeleton.SetToSetupPose();
 		SendMessage("checkChangeHpLess");
 	}
 

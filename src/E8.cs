@@ -85,6 +85,9 @@ public class E8 : AbstractEnemy {
 			if(Mathf.Abs(tXFollow)>kcLaoVao){
 				tYFollow=0;
 			}
+			if(tXFollow==0 && tYFollow==0){
+				return;
+			}
 			// Moves are normalised by |x|+|y|. For example, x=-2 and y=2 give h=-0.5 and v=0.5.
 			hFollow=tXFollow/(Mathf.Abs(tXFollow)+Mathf.Abs(tYFollow));
 			vFollow=tYFollow/(Mathf.Abs(tXFollow)+Mathf.Abs(tYFollow));

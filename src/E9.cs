@@ -83,6 +83,9 @@ public class E9 : AbstractEnemy
 			if (Mathf.Abs (tXFollow) > kcLaoVao) {
 				tYFollow = 0.0f;
 			}
+			if (tXFollow == 0 && tYFollow == 0) {
+				return;
+			}
 			// Splits speed by the L1 distance so |h| + |v| = 1, e.g. dx = 3, dy = 1 gives h = 0.75
 			// and v = 0.25.
 			hFollow = tXFollow / (Mathf.Abs (tXFollow) + Mathf.Abs (tYFollow));

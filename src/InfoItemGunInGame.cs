@@ -64,7 +64,7 @@ public class InfoItemGunInGame : MonoBehaviour {
 						return true;
 					}else{
 						MainGamePlay.Instance.createThieuTien();
-						return false;
+						return true;
 					}
 				}else{
 					return true;

@@ -57,7 +57,7 @@ public class QuaySoPopupManager : MonoBehaviour {
 		if (SaveLoadStateGame.Instance().dataStateGame.freeXoayCoinToday) {
 			controlQuayCoin.enableXoayBtn(true);
 		} else {
-			if (ConfigGame.getCoin() >= 15000) {
+			if (ConfigGame.getCoin() >= 10000) {
 				controlQuayCoin.enableXoayBtn(false);
 			}else{
 				controlQuayCoin.disableXoayBtn();
@@ -318,7 +318,7 @@ public class QuaySoPopupManager : MonoBehaviour {
 		// Lets the map screen refresh its wheel state after every prize.
 		CloseBtnMapScreen popm = GetComponent<CloseBtnMapScreen>();
 
-		if ((popm != null)  && (popm.popupManager.mapScreenControlSript != null) && (popm.popupManager != null) && (popm != null)) {
+		if ((popm != null)  && (popm.popupManager != null) && (popm.popupManager.mapScreenControlSript != null) && (popm != null)) {
 			popm.popupManager.mapScreenControlSript.checkQuaysoActive();
 		}
 

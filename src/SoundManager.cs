@@ -71,7 +71,7 @@ public class SoundManager : MonoBehaviour
 		// restarting the theme from the start.
 		GetComponent<AudioSource>().mute = false;
 		// The flag keeps scene changes that ask for the main theme again from restarting it. It is
-		// cleared only by NotMainSound, FreeWarSound and WarAssetSound.
+		// cleared only by NotMainSound, FreeWarSound, WarAssetSound and DefeatSound.
 		if (isMainSound)
 		return;
 	
@@ -135,6 +135,8 @@ public class SoundManager : MonoBehaviour
 		// is called.
 		GetComponent<AudioSource>().loop = false;
 		GetComponent<AudioSource>().Play ();
+		isFreeWarSound = false;
+		isMainSound = false;
 	}
 
 	//tat am thanh hieu ung

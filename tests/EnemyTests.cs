@@ -43,6 +43,24 @@ public class EnemyTests
 		Assert.Equal(player.maxHp - e.infoEnemy.getAtk(), player.hp);
 	}
 
+	[Theory]
+	[InlineData(5)]
+	[InlineData(7)]
+	[InlineData(8)]
+	[InlineData(9)]
+	public void AnEnemyOnThePlayerWithoutTargetStaysPut(int id)
+	{
+		MainGamePlay main = Play(1);
+		for (int i = 1; i < id; i++)
+			Spawn(main).gameObject.SetActive(false);
+		AbstractEnemy e = Spawn(main);
+		Vector3 at = main.controlPlayer.transform.position;
+		e.transform.position = at;
+		e.targetFollow = null;
+		EngineHost.Run(2.5f);
+		Assert.Equal(at.x, e.transform.position.x);
+	}
+
 	[Fact]
 	public void E5ThrowsItsNetFromAfarAndPullsItselfIn()
 	{

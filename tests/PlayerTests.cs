@@ -89,7 +89,7 @@ public class PlayerTests
 	}
 
 	[Fact]
-	public void TheLastRoundWithoutCoinsForAPackGivesTheNotice()
+	public void TheLastRoundWithoutCoinsForAPackFiresAndGivesTheNotice()
 	{
 		MainGamePlay main = Play(s => { s.currentGunIdOptionSecond = 2; s.bulletContain[1] = 1; });
 		Send("BtnGun2", "clickBtnGun");
@@ -97,7 +97,8 @@ public class PlayerTests
 		EngineHost.Step(1f / 60);
 		Button("Fire1", false);
 		Assert.True(main.thieuTien.activeSelf);
-		Assert.DoesNotContain(EngineHost.Objects, o => o.name == "BulletMachine(Clone)");
+		Assert.Single(EngineHost.Objects, o => o.name == "BulletMachine(Clone)");
+		Assert.Equal("0", GameObject.Find("TxtDan2").GetComponent<tk2dTextMesh>().text);
 	}
 
 	[Fact]
@@ -207,6 +208,17 @@ public class PlayerTests
 		EngineHost.Run(2.5f);
 		Assert.False(robot.isXuatHien);
 		Assert.Equal("20", robot.txtCountTime.text);
+		// The footsteps come back when the mech walks on after a stop.
+		AudioSource fx = SoundManager.Instance.audioSound;
+		CFInput.SetAxis("Horizontal", -1);
+		EngineHost.Run(1f);
+		CFInput.SetAxis("Horizontal", 0);
+		EngineHost.Run(0.5f);
+		int steps = fx.playCount;
+		CFInput.SetAxis("Horizontal", 1);
+		EngineHost.Run(1f);
+		CFInput.SetAxis("Horizontal", 0);
+		Assert.True(fx.playCount > steps);
 		Button("Fire1", true);
 		EngineHost.Step(1f / 60);
 		Button("Fire1", false);

@@ -177,6 +177,11 @@ public class SaveTests
 		}
 		sm.MainSound();
 		Assert.Equal("maintheme", music.clip.name);
+		// The war music comes back after the defeat clip.
+		sm.FreeWarSound();
+		sm.DefeatSound();
+		sm.FreeWarSound();
+		Assert.Equal("inwar", music.clip.name);
 		ConfigGame.toggleSound();
 		ConfigGame.toggleMusic();
 		EngineHost.Run(1f);

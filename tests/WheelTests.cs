@@ -55,11 +55,12 @@ public class WheelTests
 		TestSetup.Fresh();
 		if (paid) {
 			State.freeXoayCoinToday = State.freeXoayGemToday = State.freeXoayItemToday = false;
-			ConfigGame.tangCoin(20000);
+			ConfigGame.tangCoin(10000);
 			ConfigGame.tangGem(10);
 		}
 		QuaySoPopupManager manager = OpenWheels();
 		ControlQuaySo wheel = Wheel(manager, cot);
+		Assert.Equal(Color.white, wheel.btnXoay.color);
 		Assert.Equal(paid ? wheel.textCost : "Free", wheel.textXoay.text);
 		var had = Purse();
 		manager.gameObject.SendMessage(spins[cot]);
