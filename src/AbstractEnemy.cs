@@ -372,7 +372,7 @@ public class AbstractEnemy : MonoBehaviour {
             if (motaVatThe.isSpecial) {
                 motaVatThe.listObjectBoQua.Add(this.gameObject);
             }
-            switch (motaVatThe.scrollTypeVatThe) {
+            switch (motaVatThe.typeVatThe) {
                 case MotaVatThe.TYPE_VATTHE.AttackPlayer:
                     checkHit(motaVatThe);
                     break;
@@ -394,7 +394,7 @@ public class AbstractEnemy : MonoBehaviour {
             if (motaVatThe.isSpecial) {
                 motaVatThe.listObjectBoQua.Add(this.gameObject);
             }
-            switch (motaVatThe.scrollTypeVatThe) {
+            switch (motaVatThe.typeVatThe) {
                 case MotaVatThe.TYPE_VATTHE.AttackPlayer:
                     checkHit(motaVatThe);
                     break;

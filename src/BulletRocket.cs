@@ -44,7 +44,7 @@ public class BulletRocket : MonoBehaviour {
 				}
 	
 				if (mtVT != null) {
-						switch (mtVT.scrollTypeVatThe) {
+						switch (mtVT.typeVatThe) {
 						case MotaVatThe.TYPE_VATTHE.Enemy:
 						case MotaVatThe.TYPE_VATTHE.Boss_Enemy:
 								if (!isActive) {

@@ -78,7 +78,7 @@ public class ControlGirlDeffect : MonoBehaviour {
 			if (motaVt.isSpecial) {
 				motaVt.listObjectBoQua.Add(gameObject);
 			}
-			switch(motaVt.scrollTypeVatThe) {
+			switch(motaVt.typeVatThe) {
 			case MotaVatThe.TYPE_VATTHE.AttackEnemy:
 			case MotaVatThe.TYPE_VATTHE.AttackAll:
 				checkHit(motaVt);

@@ -80,7 +80,7 @@ public class ControlMayBay : MonoBehaviour {
 			motaVt = col.transform.parent.gameObject.GetComponent<MotaVatThe>();
 		}
 		if (motaVt != null) {
-			switch(motaVt.scrollTypeVatThe) {
+			switch(motaVt.typeVatThe) {
 			case MotaVatThe.TYPE_VATTHE.Player:
 				// Turned off first so a second touch cannot start the lift again.
 				bodyLeo.SetActive(false);

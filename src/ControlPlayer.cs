@@ -79,7 +79,7 @@ public class ControlPlayer : MonoBehaviour
 		}
 		if(isXuatHien){
 			SendMessage("updateXuatHien");
-		}else if(motaChinhMinh.scrollTypeVatThe == MotaVatThe.TYPE_VATTHE.AiHelper){
+		}else if(motaChinhMinh.typeVatThe == MotaVatThe.TYPE_VATTHE.AiHelper){
 			SendMessage("updateTimTargetEnemy");
 			SendMessage("updateTheoMucTieu");
 			SendMessage("updateLaiGanFollwer");
@@ -103,7 +103,7 @@ public class ControlPlayer : MonoBehaviour
 	/// The on-foot player: neither a mech nor the AI helper.
 	/// </summary>
 	private bool isNguoiChoi(){
-		return typeRobotControl == 0 && motaChinhMinh.scrollTypeVatThe != MotaVatThe.TYPE_VATTHE.AiHelper;
+		return typeRobotControl == 0 && motaChinhMinh.typeVatThe != MotaVatThe.TYPE_VATTHE.AiHelper;
 	}
 	
 	/// <summary>
@@ -210,7 +210,7 @@ public class ControlPlayer : MonoBehaviour
 		if(mota == null || isDie || isLeoDayMayBay){
 			return;
 		}
-		switch(mota.scrollTypeVatThe){
+		switch(mota.typeVatThe){
 		case MotaVatThe.TYPE_VATTHE.AttackEnemy:
 		case MotaVatThe.TYPE_VATTHE.AttackAll:
 			if(mota.isGayDam && !isActiveKhung && !isXuatHien){
@@ -219,7 +219,7 @@ public class ControlPlayer : MonoBehaviour
 			break;
 		case MotaVatThe.TYPE_VATTHE.Coin:
 			// The item dropped by MainGamePlay.createItemInGame: coinReward is its item id.
-			if(motaChinhMinh.scrollTypeVatThe == MotaVatThe.TYPE_VATTHE.Player){
+			if(motaChinhMinh.typeVatThe == MotaVatThe.TYPE_VATTHE.Player){
 				ConfigGame.getSoLuongItemInGame().addItemNo((DataCurrentItemInGame.DATAITEMINGAME)(mota.coinReward - 1));
 				SoundManager.Instance.nhatitem();
 				Destroy(mota.gameObject);

@@ -28,7 +28,7 @@ public class MotaVatThe : MonoBehaviour {
 	/// Collision handlers switch on this value to decide how to react; Unknown matches no handled
 	/// case.
 	/// </summary>
-	public TYPE_VATTHE scrollTypeVatThe = TYPE_VATTHE.Unknown;
+	public TYPE_VATTHE typeVatThe = TYPE_VATTHE.Unknown;
 	
 	public bool isVkPlayer;									//vat the nay la vu khi clone cua player effnguoi
 	public bool isSoundVkTrung;

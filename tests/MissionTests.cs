@@ -41,7 +41,7 @@ public class MissionTests
 		BoxCollider box = shot.AddComponent<BoxCollider>();
 		box.enabled = false;
 		MotaVatThe mota = shot.AddComponent<MotaVatThe>();
-		mota.scrollTypeVatThe = MotaVatThe.TYPE_VATTHE.AttackPlayer;
+		mota.typeVatThe = MotaVatThe.TYPE_VATTHE.AttackPlayer;
 		mota.indexDam = dam;
 		set?.Invoke(mota);
 		e.SendMessage("OnTriggerEnter", box);

@@ -247,7 +247,7 @@ public static partial class Scenes
 	static MotaVatThe GpMota(GameObject go, MotaVatThe.TYPE_VATTHE type, float width, float height)
 	{
 		MotaVatThe mota = go.AddComponent<MotaVatThe>();
-		mota.scrollTypeVatThe = type;
+		mota.typeVatThe = type;
 		mota.widthVatThe = width;
 		mota.heightVatThe = height;
 		return mota;
