@@ -12,7 +12,7 @@ public class ControlConfigAchivement
 	/***
 	 * Gọi hàm này 1 lần để khởi tạo lại file json
 	 * */
-	public static bool isCreateDataGun = true;
+	public static bool isCreateData = true;
 
 	/// <summary>
 	/// Must match the number of writeData calls below, 30.
@@ -21,7 +21,7 @@ public class ControlConfigAchivement
 
 	public static void createData ()
 	{
-		if (isCreateDataGun) {
+		if (isCreateData) {
 			// Arguments are id, name, English text, Vietnamese text, coin reward and gem reward;
 			// each id becomes the file name.
 			writeData (1, "First Blood", "Kill your very first zombie","Giết con zombie đầu tiên",5000,0);

@@ -6,7 +6,7 @@ using SimpleJSON;
 
 class ControlConfigCampaign {
 
-	public static bool isCreateDataGun = true;
+	public static bool isCreateData = true;
 	
 	public static int numb = 30; 
 
@@ -15,7 +15,7 @@ class ControlConfigCampaign {
 	 * */
 	public static void createData ()
 	{
-		if (isCreateDataGun) {
+		if (isCreateData) {
 
 			// The zombie list grows as days go on, and each day's file gets the ids added so far.
 			List<int> idZombies=  new List<int>(new int[]{
@@ -90,8 +90,8 @@ class ControlConfigCampaign {
 		for (int i = 0; i < array.Count; i++) {
 			zombies.Add (array [i] ["id"].AsInt);
 		}
-		ModelConfigCampaign modelGun = new ModelConfigCampaign (day,timeSurvival, killExtermenate, waveInDefense, timeFinishMap,coinReward,gemReward, zombies);
-		return modelGun;
+		ModelConfigCampaign modelCampaign = new ModelConfigCampaign (day,timeSurvival, killExtermenate, waveInDefense, timeFinishMap,coinReward,gemReward, zombies);
+		return modelCampaign;
 	}
 
 }

@@ -8,16 +8,16 @@ using System.IO;
 /// </summary>
 public class ControlConfigMecha
 {
-		public static bool	isCreateDataGun=true;
+		public static bool	isCreateData=true;
 		public static int numbMecha=2;
 		public static void createDataMecha(){
-				if (isCreateDataGun) {
+				if (isCreateData) {
 						
 						// Argument order: id, name, rent cost, expire value, damage, attack speed,
 						// move speed, max hp.
-						writeDataGun (1, "MK-I", 30000, 20, 30, 1, 0.8f, 200);
+						writeData (1, "MK-I", 30000, 20, 30, 1, 0.8f, 200);
 						
-						writeDataGun (2, "MK-II", 30000, 20, 20, 2, 0.5f, 100);
+						writeData (2, "MK-II", 30000, 20, 20, 2, 0.5f, 100);
 				}
 		}
 		
@@ -25,7 +25,7 @@ public class ControlConfigMecha
 		/// Overwrites the file for this id under the project's Resources folder. Runs from the
 		/// editor only.
 		/// </summary>
-		private static void writeDataGun(int id,string name,int costRent,int expireDate,int damage,int speedAttack,float speedMoving,int maxHp){
+		private static void writeData(int id,string name,int costRent,int expireDate,int damage,int speedAttack,float speedMoving,int maxHp){
 				JSONClass content = new JSONClass ();
 				content["id"].AsInt=id;
 				content["name"] = name;
@@ -45,7 +45,7 @@ public class ControlConfigMecha
 	/// <summary>
 	/// Returns a new model on each call, and a missing resource throws.
 	/// </summary>
-	public static ModelConfigMecha getDataGun(int id){
+	public static ModelConfigMecha getData(int id){
 		string content;
 		
 

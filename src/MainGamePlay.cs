@@ -197,7 +197,7 @@ public class MainGamePlay : MonoBehaviour {
 	}
 
 	public void useVehicle (int type) {
-		ModelConfigMecha infoMecha = ControlConfigMecha.getDataGun(type);
+		ModelConfigMecha infoMecha = ControlConfigMecha.getData(type);
 		GameObject go = Instantiate(Resources.Load("Player/Robot")) as GameObject;
 		go.transform.parent = parentGamePlay;
 		go.transform.position = controlPlayer.transform.position;

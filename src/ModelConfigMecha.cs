@@ -1,5 +1,5 @@
 /// <summary>
-/// One row of the mech table, as ControlConfigMecha.getDataGun reads it.
+/// One row of the mech table, as ControlConfigMecha.getData reads it.
 /// </summary>
 public class ModelConfigMecha
 {

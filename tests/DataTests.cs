@@ -54,7 +54,7 @@ public class DataTests
 		ModelConfigDailyMission m5 = ControlConfigDailyMission.getData(5);
 		Assert.Equal(("Finish 7 Mission", 0, 5), (m5.decs, m5.rewardC, m5.rewardG));
 		Assert.Equal(("Ranged Mech", 35000), (ControlConfigItemGame.getData(6).name, ControlConfigItemGame.getData(6).price));
-		ModelConfigMecha mk1 = ControlConfigMecha.getDataGun(1);
+		ModelConfigMecha mk1 = ControlConfigMecha.getData(1);
 		Assert.Equal(("MK-I", 30, 1, 0.8f, 200, 20), (mk1.name, mk1.damage, mk1.speedAttack, mk1.speedMoving, mk1.maxHp, mk1.expireDate));
 	}
 
