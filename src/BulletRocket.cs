@@ -4,8 +4,8 @@ public class BulletRocket : MonoBehaviour {
 	void Start () {
 	}
 	void FixedUpdate() {
-		if (base.GetComponent<Rigidbody>().IsSleeping())
-			base.GetComponent<Rigidbody>().WakeUp();
+		if (GetComponent<Rigidbody>().IsSleeping())
+			GetComponent<Rigidbody>().WakeUp();
 	}
 	public void setupActiveBullet(float x, float y, float z, bool isRight, float speed)
 	{

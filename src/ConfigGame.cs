@@ -102,11 +102,11 @@ public class ConfigGame
 		/**
 		 * cộng thêm số tiền xu
 		 * */
-		public static void tangCoin (int tmp)
+		public static void tangCoin (int coin)
 		{
 				// No bounds check here: the coin and gem adders and subtractors can push the total
 				// negative or overflow int.
-				SaveLoadStateGame.Instance ().dataStateGame.coinNo += tmp;
+				SaveLoadStateGame.Instance ().dataStateGame.coinNo += coin;
 		}
 
 		/**
@@ -122,17 +122,17 @@ public class ConfigGame
 		 * Lấy số tiền xu
 		 * */
 
-		public static void setCoin (int tmp)
+		public static void setCoin (int coin)
 		{
-				SaveLoadStateGame.Instance ().dataStateGame.coinNo = tmp;
+				SaveLoadStateGame.Instance ().dataStateGame.coinNo = coin;
 		}
 
 		/**
 		 * cộng thêm số tiền Gem
 		 * */
-		public static void tangGem (int tmp)
+		public static void tangGem (int gem)
 		{
-				SaveLoadStateGame.Instance ().dataStateGame.gemNo += tmp;
+				SaveLoadStateGame.Instance ().dataStateGame.gemNo += gem;
 		}
 
 		/**
@@ -148,17 +148,17 @@ public class ConfigGame
 		 * giảm số lượng Gem
 		 * */
 
-		public static void subGem (int tmp)
+		public static void subGem (int gem)
 		{
-				SaveLoadStateGame.Instance ().dataStateGame.gemNo -= tmp;
+				SaveLoadStateGame.Instance ().dataStateGame.gemNo -= gem;
 		}
 
 		/**
 		 * giảm Số lượng xu
 		 * */
-		public static void subCoin (int tmp)
+		public static void subCoin (int coin)
 		{
-				SaveLoadStateGame.Instance ().dataStateGame.coinNo -= tmp;
+				SaveLoadStateGame.Instance ().dataStateGame.coinNo -= coin;
 		}
 
 		/**
@@ -179,12 +179,12 @@ public class ConfigGame
 				SaveLoadStateGame.Instance ().dataStateGame.daySurvive = day;
 				// Shuffles 1..4 by drawing without replacement, so arr always holds each of the
 				// four values exactly once, in random order.
-				List<int> tmp = new List<int> (new int[]{1,2,3,4});
+				List<int> typesLeft = new List<int> (new int[]{1,2,3,4});
 				int[] arr = new int[4];
 				for (int i = 0; i < 4; i++) {
-						int tmpTmp = UnityEngine.Random.Range (0, tmp.Count);
-						arr [i] = tmp [tmpTmp];
-						tmp.Remove (tmp [tmpTmp]);
+						int indexRandom = UnityEngine.Random.Range (0, typesLeft.Count);
+						arr [i] = typesLeft [indexRandom];
+						typesLeft.Remove (typesLeft [indexRandom]);
 				}
 				SaveLoadStateGame.Instance ().dataStateGame.itemCampaignRandomIndex = arr;
 				// Saves right away, so a new day and its campaign order survive a restart.

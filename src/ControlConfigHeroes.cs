@@ -99,7 +99,6 @@ public class ControlConfigHeroes
 		int priceUnLockCoin=json ["priceUnLockCoin"].AsInt;
 		int priceUnLockCash=json["priceUnLockCash"].AsInt;
 		int hp=json["hp"].AsInt;
-		int attackDamage = json ["attackDamage"].AsInt;
 		int meleeAttackDamage = json ["meleeAttackDamage"].AsInt;
 		float speed=json["speed"].AsFloat;
 		bool onlyBuyByGem = json ["onlyBuyByGem"].AsBool;

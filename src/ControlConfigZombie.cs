@@ -63,7 +63,7 @@ public static bool	isCreateData=true;
 		string engName=json ["engName"];
 		string vietName=json ["vietName"];
 		int hp=json["hp"].AsInt;
-		int atk=json["atk"].AsInt;;
+		int atk=json["atk"].AsInt;
 		int speed=json["speed"].AsInt;
 		int attackPerSecond=json["attackPerSecond"].AsInt;
 

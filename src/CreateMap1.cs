@@ -21,7 +21,6 @@ public class CreateMap1 : MonoBehaviour
 	/**tao quai**/
 	private void createEnemy() {
 		GameObject go = null;
-		int randomTheta = 0;
 		float addXc = 0;
 		// Prefabs cycle E1 to E9 by spawn count, so every ninth enemy is E9; the default branch is
 		// never reached because the remainder is always 0 to 8.

@@ -26,23 +26,22 @@ public class InfoSung  {
 	/// </summary>
 	static InfoSung()
 	{
-		List<string> tmpListSung = new List<string> ();
+		listSung = new List<string> ();
 		// These strings must match the "name" values in data/infoGuns exactly, as InfoGunEquip
 		// compares them with Equals.
-		tmpListSung.Add (strBasicGun);		
-		tmpListSung.Add (strShotgun);		
-		tmpListSung.Add (strP90);	
-		tmpListSung.Add (strPPsh41);	
-		tmpListSung.Add (strAK47);
-		tmpListSung.Add (strM4A1);
-		tmpListSung.Add (strDesertS);
-		tmpListSung.Add (strSniper);
-		tmpListSung.Add (strLaserGun);
-		tmpListSung.Add (strM249);
-		tmpListSung.Add (strGrenadeL);
-		tmpListSung.Add (strFlameth);
-		tmpListSung.Add (strRocket);
-		listSung = tmpListSung;
+		listSung.Add (strBasicGun);		
+		listSung.Add (strShotgun);		
+		listSung.Add (strP90);	
+		listSung.Add (strPPsh41);	
+		listSung.Add (strAK47);
+		listSung.Add (strM4A1);
+		listSung.Add (strDesertS);
+		listSung.Add (strSniper);
+		listSung.Add (strLaserGun);
+		listSung.Add (strM249);
+		listSung.Add (strGrenadeL);
+		listSung.Add (strFlameth);
+		listSung.Add (strRocket);
 	}
 
 

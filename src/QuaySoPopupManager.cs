@@ -318,7 +318,7 @@ public class QuaySoPopupManager : MonoBehaviour {
 		// Lets the map screen refresh its wheel state after every prize.
 		CloseBtnMapScreen popm = GetComponent<CloseBtnMapScreen>();
 
-		if ((popm != null)  && (popm.popupManager != null) && (popm.popupManager.mapScreenControlSript != null) && (popm != null)) {
+		if ((popm != null)  && (popm.popupManager != null) && (popm.popupManager.mapScreenControlSript != null)) {
 			popm.popupManager.mapScreenControlSript.checkQuaysoActive();
 		}
 

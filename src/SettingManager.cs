@@ -4,7 +4,7 @@ public class SettingManager : MonoBehaviour {
     public tk2dSprite soundBtn, musicBtn;
 
     public void Close() {
-        gameObject.SetActive(false); ;
+        gameObject.SetActive(false);
     }
 
     // Use this for initialization

@@ -23,15 +23,15 @@ public class UnlockEarlyPopup : MonoBehaviour
 	{
 		itemGun = item;
 		imageSung.SetSprite (item.imageGun.spriteId);
-		ModelConfigGun tmp = ControlConfigGun.getDataGun (item.id);
-		nameSung.text = tmp.getName ();
+		ModelConfigGun modelGun = ControlConfigGun.getDataGun (item.id);
+		nameSung.text = modelGun.getName ();
 		levelGun = SaveLoadStateGame.Instance ().dataStateGame.getLevelGun (item.id);
 		price = 0;
 		DataCurrentGunUtils data = ConfigGame.getCurrentGunWithId (item.id);
 		iconCost.SetSprite ("diamond");
 		// Integer division rounds down, so a 95-gem weapon costs 9 here, and any weapon priced
 		// under 10 gems unlocks for 0.
-		price = tmp.getCostGem () / 10;
+		price = modelGun.getCostGem () / 10;
 		StartCoroutine (changeDataBar (damageOld, data.damage / Constants.MAX_DAMAGE_GUN));
 		StartCoroutine (changeDataBar (weightOld, data.weight / Constants.MAX_WEIGHT_GUN));
 		StartCoroutine (changeDataBar (fRateOld, data.speed / Constants.MAX_FRATE_GUN));
