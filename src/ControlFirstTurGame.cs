@@ -10,7 +10,7 @@ public class ControlFirstTurGame : MonoBehaviour {
     private bool isActive;
     // Use this for initialization
     void Start () {
-        helpSpine.setImageSung("AK-47");
+        helpSpine.setImageSung(InfoSung.strAK47);
         skB.state.SetAnimation(0, "dungdap", false);
     }
 	

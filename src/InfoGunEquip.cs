@@ -86,31 +86,31 @@ public class InfoGunEquip : MonoBehaviour
 			}
 			// typeGun is matched on the exact, case-sensitive name; any other name keeps the enum
 			// default, AK47.
-			if (infoItemGun.name.Equals ("AK-47")) {
+			if (infoItemGun.name.Equals (InfoSung.strAK47)) {
 				infoItemGun.typeGun = InfoItemGun.TYPE_GUN.AK47;	
-			} else if (infoItemGun.name.Equals ("Basic_gun")) {
+			} else if (infoItemGun.name.Equals (InfoSung.strBasicGun)) {
 				infoItemGun.typeGun = InfoItemGun.TYPE_GUN.Basic_gun;	
-			} else if (infoItemGun.name.Equals ("Desert_Scout")) {
+			} else if (infoItemGun.name.Equals (InfoSung.strDesertS)) {
 				infoItemGun.typeGun = InfoItemGun.TYPE_GUN.Desert_Scout;	
-			} else if (infoItemGun.name.Equals ("Flamethrower")) {
+			} else if (infoItemGun.name.Equals (InfoSung.strFlameth)) {
 				infoItemGun.typeGun = InfoItemGun.TYPE_GUN.Flamethrower;
-			} else if (infoItemGun.name.Equals ("Grenade_launcher")) {
+			} else if (infoItemGun.name.Equals (InfoSung.strGrenadeL)) {
 				infoItemGun.typeGun = InfoItemGun.TYPE_GUN.Grenade_launcher;	
-			} else if (infoItemGun.name.Equals ("Lasergun")) {
+			} else if (infoItemGun.name.Equals (InfoSung.strLaserGun)) {
 				infoItemGun.typeGun = InfoItemGun.TYPE_GUN.Lasergun;	
-			} else if (infoItemGun.name.Equals ("M249")) {
+			} else if (infoItemGun.name.Equals (InfoSung.strM249)) {
 				infoItemGun.typeGun = InfoItemGun.TYPE_GUN.M249;	
-			} else if (infoItemGun.name.Equals ("M4A1")) {
+			} else if (infoItemGun.name.Equals (InfoSung.strM4A1)) {
 				infoItemGun.typeGun = InfoItemGun.TYPE_GUN.M4A1;	
-			} else if (infoItemGun.name.Equals ("P90")) {
+			} else if (infoItemGun.name.Equals (InfoSung.strP90)) {
 				infoItemGun.typeGun = InfoItemGun.TYPE_GUN.P90;	
-			} else if (infoItemGun.name.Equals ("PPsh_41")) {
+			} else if (infoItemGun.name.Equals (InfoSung.strPPsh41)) {
 				infoItemGun.typeGun = InfoItemGun.TYPE_GUN.PPsh_41;	
-			} else if (infoItemGun.name.Equals ("Rocket")) {
+			} else if (infoItemGun.name.Equals (InfoSung.strRocket)) {
 				infoItemGun.typeGun = InfoItemGun.TYPE_GUN.Rocket;	
-			} else if (infoItemGun.name.Equals ("Shotgun")) {
+			} else if (infoItemGun.name.Equals (InfoSung.strShotgun)) {
 				infoItemGun.typeGun = InfoItemGun.TYPE_GUN.Shotgun;	
-			} else if (infoItemGun.name.Equals ("Sniper_rifle")) {
+			} else if (infoItemGun.name.Equals (InfoSung.strSniper)) {
 				infoItemGun.typeGun = InfoItemGun.TYPE_GUN.Sniper_rifle;	
 			}
 			listInfoGun.Add (infoItemGun);
