@@ -4,7 +4,7 @@ using System.Linq;
 using UnityEngine;
 using Xunit;
 
-/// <summary>Issue 3: the tables written by createdata, read back into their models, and the gun visuals table.</summary>
+/// <summary>The tables written by createdata, read back into their models, and the gun visuals table.</summary>
 [Collection("engine")]
 public class DataTests
 {

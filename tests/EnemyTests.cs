@@ -3,7 +3,7 @@ using UnityEngine;
 using Xunit;
 using static MissionTests;
 
-/// <summary>Issue 8: the enemies from their spawn to their pool.</summary>
+/// <summary>The enemies from their spawn to their pool.</summary>
 [Collection("engine")]
 public class EnemyTests
 {

@@ -3,7 +3,7 @@ using System.Linq;
 using UnityEngine;
 using Xunit;
 
-/// <summary>Issue 8: the mission of each type to its end and reward, the effects, the tutorial.</summary>
+/// <summary>The mission of each type to its end and reward, the effects, the tutorial.</summary>
 [Collection("engine")]
 public class MissionTests
 {

@@ -3,7 +3,7 @@ using System.Linq;
 using UnityEngine;
 using Xunit;
 
-/// <summary>Issue 9: the player on foot, its items and guns, the mech, the AI helper and the climb out.</summary>
+/// <summary>The player on foot, its items and guns, the mech, the AI helper and the climb out.</summary>
 [Collection("engine")]
 public class PlayerTests
 {

@@ -5,7 +5,7 @@ using UnityEngine;
 using Xunit;
 using ITEM = DataCurrentItemInGame.DATAITEMINGAME;
 
-/// <summary>Issue 4: the saved game, the settings panel and the sound.</summary>
+/// <summary>The saved game, the settings panel and the sound.</summary>
 [Collection("engine")]
 public class SaveTests
 {
