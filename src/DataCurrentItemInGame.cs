@@ -76,7 +76,7 @@ public class DataCurrentItemInGame
 		{
 			// Records first use of each power-up (indices 0 to 3) until the save state says all
 			// have been used.
-			if((int)type==0 || type==DataCurrentItemInGame.DATAITEMINGAME.DEF || type==DataCurrentItemInGame.DATAITEMINGAME.POWER || type==DataCurrentItemInGame.DATAITEMINGAME.SPEED)
+			if(type==DataCurrentItemInGame.DATAITEMINGAME.HP || type==DataCurrentItemInGame.DATAITEMINGAME.DEF || type==DataCurrentItemInGame.DATAITEMINGAME.POWER || type==DataCurrentItemInGame.DATAITEMINGAME.SPEED)
 				SaveLoadStateGame.Instance().dataStateGame.nhungPowerUpDaDung[(int)type]=true;
 		}
 		if(!SaveLoadStateGame.Instance().dataStateGame.usedMesh)

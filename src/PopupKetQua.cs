@@ -63,7 +63,7 @@ public class PopupKetQua : MonoBehaviour
 
 						// Example: hp 70, maxHp 100 gives 0.7, rank A, and with coinReward 5000
 						// pays 5000 + 2500 = 7500.
-						healthPercent = (float)hp / (float)maxHp;
+						healthPercent = (float)hp / maxHp;
 						if (healthPercent >= 1.0f) {
 								sprieRank.SetSprite ("iconS");
 								txtBonus.text = "100%";
@@ -107,7 +107,7 @@ public class PopupKetQua : MonoBehaviour
 		
 				// On a loss healthPercent stays 0, so the text shows "0%".
 				txtHealth.text = (int)(healthPercent * 100) + "%";
-				txtKills.text = kill + ("");
+				txtKills.text = kill + "";
 
 				setupXh ();
 
